@@ -118,16 +118,19 @@ public class DemoScene : MonoBehaviour
 							level.r += 0.1f;
 								level.colorized (col.renderer.material.color, level.colorDrop);
 							level.colorDrop += 1;
+								col.transform.parent.GetComponent<Respawn1> ().belegt = false;
 								Destroy (col.gameObject);
 				} else if (col.gameObject.name.Equals ("Blue")) {
 							level.b += 0.1f;
 								level.colorized (col.renderer.material.color, level.colorDrop);
 							level.colorDrop += 1;
+								col.transform.parent.GetComponent<Respawn1> ().belegt = false;
 								Destroy (col.gameObject);
 				} else if (col.gameObject.name.Equals ("Green")) {
 							level.g += 0.1f;
 								level.colorized (col.renderer.material.color, level.colorDrop);
 						level.colorDrop += 1;
+								col.transform.parent.GetComponent<Respawn1> ().belegt = false;
 								Destroy (col.gameObject);
 						}
 		} else {

@@ -51,7 +51,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void TenDropsMixIntoTheLevelColour () {
+	public void TenDropsMixIntoTheLevelColourAndSpawnersRefill () {
 		Frames (62);
 		var drops = spawners.SelectMany (DropsOf).ToArray ();
 		var mix = new Vector3 ();
@@ -67,6 +67,8 @@ public class GameTests {
 		Assert.Equal (new Color (mix.x, mix.y, mix.z, 1), level.colors [0].color);
 		Assert.Equal ((1, 0, 0f), (level.level, level.colorDrop, level.r + level.g + level.b));
 		Assert.All (level.dropSlots, slot => Assert.Equal (new Color (1, 1, 1, 1), slot.color));
+		Frames (300);
+		Assert.All (spawners, spawner => Assert.Single (DropsOf (spawner)));
 	}
 
 	[Fact]
