@@ -51,7 +51,7 @@ public class Object {
 	public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 		var copy = new GameObject (original.name);
 		foreach (var component in ((GameObject)original).components.Skip (1))
-			component.CopyTo (copy);
+			((Component)component.MemberwiseClone ()).AttachTo (copy);
 		copy.transform.position = position;
 		return copy;
 	}
@@ -74,7 +74,7 @@ public class GameObject : Object {
 		scene.Add (this);
 	}
 
-	public T AddComponent<T> () where T : Component, new() => (T)new T ().CopyTo (this);
+	public T AddComponent<T> () where T : Component, new() => (T)new T ().AttachTo (this);
 	public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
 
 	public static void Frame (float deltaTime, params KeyCode[] keys) {
@@ -101,12 +101,11 @@ public class Component : Object {
 	public Renderer renderer => gameObject.renderer;
 	public T GetComponent<T> () => gameObject.GetComponent<T> ();
 
-	internal Component CopyTo (GameObject owner) {
-		var copy = (Component)MemberwiseClone ();
-		copy.gameObject = owner;
-		owner.components.Add (copy);
-		copy.Call ("Awake");
-		return copy;
+	internal Component AttachTo (GameObject owner) {
+		gameObject = owner;
+		owner.components.Add (this);
+		Call ("Awake");
+		return this;
 	}
 
 	internal void Call (string method) => GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke (this, null);
