@@ -81,14 +81,13 @@ public class DemoScene : MonoBehaviour
 				_animator.Play (Animator.StringToHash ("Jump"));
 			}
 			if (Input.GetKeyDown (KeyCode.DownArrow)) {
-				// Slide flips on key down and flips back on key up, so the two always pair.
-				slide = !slide;
+				slide = true;
 				_animator.Play (Animator.StringToHash ("Slide"));
 				box.size = new Vector2(3.62f, 1.72f);
 				transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y + 1, transform.localPosition.z);
 			}
 			if (Input.GetKeyUp (KeyCode.DownArrow)) {
-				slide = !slide;
+				slide = false;
 				_animator.Play (Animator.StringToHash ("Run"));
 				box.size = new Vector2 (1.6f, 3.17f);
 				transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y + 1, transform.localPosition.z);
@@ -133,7 +132,8 @@ public class DemoScene : MonoBehaviour
 								col.transform.parent.GetComponent<Respawn1> ().belegt = false;
 								Destroy (col.gameObject);
 						}
-		} else {
+		}
+		if (level.colorDrop == 10) {
 			level.colorDrop = 0;
 			level.colors[level.level].color = new Color(level.r, level.g, level.b, 1);
 			level.level++;

@@ -59,14 +59,16 @@ public class GameTests {
 			var color = drops [i].renderer.material.color;
 			mix += new Vector3 (color.r, color.g, color.b) * 0.1f;
 			player.OnTriggerEnter2D (drops [i].GetComponent<Collider2D> ());
-			Assert.Equal (mix, new Vector3 (level.r, level.g, level.b));
-			Assert.Equal (color, level.dropSlots [i].color);
 			Assert.DoesNotContain (drops [i], GameObject.scene);
+			if (i < 9) {
+				Assert.Equal (mix, new Vector3 (level.r, level.g, level.b));
+				Assert.Equal (color, level.dropSlots [i].color);
+			}
 		}
 		player.OnTriggerEnter2D (drops [10].GetComponent<Collider2D> ());
 		Assert.Equal (new Color (mix.x, mix.y, mix.z, 1), level.colors [0].color);
-		Assert.Equal ((1, 0, 0f), (level.level, level.colorDrop, level.r + level.g + level.b));
-		Assert.All (level.dropSlots, slot => Assert.Equal (new Color (1, 1, 1, 1), slot.color));
+		Assert.Equal ((1, 1, 0.1f), (level.level, level.colorDrop, level.r + level.g + level.b));
+		Assert.All (level.dropSlots.Skip (1), slot => Assert.Equal (new Color (1, 1, 1, 1), slot.color));
 		Frames (300);
 		Assert.All (spawners, spawner => Assert.Single (DropsOf (spawner)));
 	}
